@@ -181,4 +181,106 @@ namespace Melravan.SDK {
             base.OnLoadSuc(absMediation);
         }
     }
+
+    public sealed class RewardVideoAdManager : AdsBase
+    {
+        public RewardVideoAdManager(string moduleName) : base(moduleName) {
+
+        }
+
+        protected override void RegisterEvents() {
+            base.RegisterEvents();
+            AbsMediationAdService.Mediation_RewardVideoAd_OnError += OnLoadFail;
+            AbsMediationAdService.Mediation_RewardVideoAd_OnRewardVideoAdCached += OnLoadSuc;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdShow_Interaction += OnShow;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdClick_Interaction += OnClick;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVerify_Interaction += OnRewardVerify;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdClosed_Interaction += OnClose;
+        }
+        protected override void UnRegisterEvents() {
+            base.UnRegisterEvents();
+            AbsMediationAdService.Mediation_RewardVideoAd_OnError -= OnLoadFail;
+            AbsMediationAdService.Mediation_RewardVideoAd_OnRewardVideoAdCached -= OnLoadSuc;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdShow_Interaction -= OnShow;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdClick_Interaction -= OnClick;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVerify_Interaction -= OnRewardVerify;
+            AbsMediationRewardVideoAd.MediationRewardVideoAd_OnRewardVideoAdClosed_Interaction -= OnClose;
+        }
+        protected override void PreLoad() {
+            base.PreLoad();
+            if (IsAvailable())
+                return;
+            LGMediationRewardVideoAdDTO adDto = new LGMediationRewardVideoAdDTO();
+            adDto.android_AdId = MelravanSdkUtils.Instance.RewardGroupId_Android;
+            adDto.ios_AdId = MelravanSdkUtils.Instance.RewardGroupId_IOS;
+            UnityEngine.ScreenOrientation orientation = UnityEngine.Screen.orientation;
+            adDto.videoPlayOrientation = orientation == UnityEngine.ScreenOrientation.Portrait || orientation == UnityEngine.ScreenOrientation.PortraitUpsideDown ? 1 : 2;
+            MelravanSdkUtilsReporterCommon.melravan_game_request("激励视频");
+            ByteDance.Union.LightGameSdkHelper.LightGameSDK.GetMediationAdService().LoadRewardVideoAd(adDto);
+        }
+        protected override bool ShowMediationAd() {
+            if (this.absMediation != null)
+            {
+                (this.absMediation as AbsMediationRewardVideoAd).showRewardVideoAd();
+                return true;
+            }
+            return false;
+        }
+
+        protected override void OnLoadFail(int code, string msg)
+        {
+            MelravanSdkUtilsReporterCommon.melravan_game_send("激励视频", code.ToString());
+            base.OnLoadFail(code, msg);
+        }
+        protected override void OnLoadSuc(object absMediation)
+        {
+            MelravanSdkUtilsReporterCommon.melravan_game_send("激励视频", "2000");
+            base.OnLoadSuc(absMediation);
+        }
+    }
+
+    public sealed class SplashAdManager : AdsBase
+    {
+        public SplashAdManager(string moduleName) : base(moduleName) {
+
+        }
+
+        protected override void RegisterEvents() {
+            base.RegisterEvents();
+            AbsMediationAdService.Mediation_SplashAd_OnError += OnLoadFail;
+            AbsMediationAdService.Mediation_SplashAd_OnSplashAdLoad += OnLoadSuc;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdShow += OnShow;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdClick += OnClick;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdSkip += OnSkip;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdTimeOver += OnTimeOver;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdEnd += OnClose;
+        }
+        protected override void UnRegisterEvents() {
+            base.UnRegisterEvents();
+            AbsMediationAdService.Mediation_SplashAd_OnError -= OnLoadFail;
+            AbsMediationAdService.Mediation_SplashAd_OnSplashAdLoad -= OnLoadSuc;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdShow -= OnShow;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdClick -= OnClick;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdSkip -= OnSkip;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdTimeOver -= OnTimeOver;
+            AbsMediationSplashAd.MediationSplashAd_OnSplashAdEnd -= OnClose;
+        }
+        protected override void PreLoad() {
+            base.PreLoad();
+            if (IsAvailable())
+                return;
+            LGMediationSplashAdDTO adDto = new LGMediationSplashAdDTO();
+            adDto.android_AdId = MelravanSdkUtils.Instance.SplashAdGroupId_Android;
+            adDto.ios_AdId = MelravanSdkUtils.Instance.SplashAdGroupId_IOS;
+            ByteDance.Union.LightGameSdkHelper.LightGameSDK.GetMediationAdService().LoadSplashAd(adDto);
+        }
+        protected override bool ShowMediationAd() {
+            if (this.absMediation != null)
+            {
+                (this.absMediation as AbsMediationSplashAd).showSplashAd();
+                return true;
+            }
+            return false;
+        }
+    }
 }

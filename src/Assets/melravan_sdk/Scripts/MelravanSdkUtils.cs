@@ -137,7 +137,7 @@ public class MelravanSdkUtils: MonoBehaviour
     {
         Debug.Log("---------------LGSdkInit---------------");
 
-        ByteDance.Union.LightGameSDK.Init(new ByteDance.Union.LightGameConfig.Builder()
+        ByteDance.Union.LightGameSdkHelper.LightGameSDK.Init(new ByteDance.Union.LightGameConfig.Builder()
             .AppID(appID)
             .AppName(appName)
             .AppCompanyName(CompanyName)

@@ -1,0 +1,7 @@
+namespace Melravan.SDK {
+    public interface IMelravanSDKListener
+    {
+        void OnInit();
+        void OnDestroy();
+    }
+}
