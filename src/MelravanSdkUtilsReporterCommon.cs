@@ -438,7 +438,7 @@ public class MelravanSdkUtilsReporterCommon : MonoBehaviour
             {
                 string json = "{" + @"""ad_type"":""" + ad_type + @""",""ad_position"":""" + ad_position_type + "_" + ad_position +
                 @""",""ad_position_type"":""" + ad_position + @""",""rit_id"":""" + MelravanSdkUtils.FullScreenGroupId +
-                @""",""result"":""" + "失败" +
+                @""",""result"":""" + (isReward ? "成功" : "失败") +
                 @"""" + "}";
                 MelravanSdkUtils.Report(action, json);
             }

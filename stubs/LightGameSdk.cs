@@ -233,8 +233,12 @@ namespace ByteDance.Union
         internal void Answer(LGUser user, LGSDKBaseResult error, LGApiLoginType type)
         {
             if (!listening) return;
-            if (error == null) Login_Success_Callback?.Invoke(user, type);
-            else Login_Fail_Callback?.Invoke(error, type);
+            // The login panel answers on a later frame.
+            UnityDispatcher.PostTask(() =>
+            {
+                if (error == null) Login_Success_Callback?.Invoke(user, type);
+                else Login_Fail_Callback?.Invoke(error, type);
+            });
         }
     }
 }
@@ -322,14 +326,18 @@ namespace ByteDance.Union.LightGameSdkHelper
             return newUser;
         }
 
-        // The real-name dialog for the logged-in user: onResult(isRealNameValid, isAdult), or onError(code, message).
+        // The real-name dialog for the logged-in user, answered on a later frame: onResult(isRealNameValid, isAdult), or onError(code, message) at once.
         public static void RealNameAuth(Action<bool, bool> onResult, Action<int, string> onError)
         {
             if (!LoggedIn(onError)) return;
-            user.isRealNameValid = true;
-            user.isAdult = RealNameDialogAdult;
-            onResult(true, user.isAdult);
-            if (realNameResult != null) realNameResult(true, user.isAdult);
+            LGUser person = user;
+            UnityDispatcher.PostTask(() =>
+            {
+                person.isRealNameValid = true;
+                person.isAdult = RealNameDialogAdult;
+                onResult(true, person.isAdult);
+                if (realNameResult != null) realNameResult(true, person.isAdult);
+            });
         }
 
         public static void GetRealNameState(Action<bool, bool> onResult, Action<int, string> onError)

@@ -27,50 +27,61 @@ public class AccountTests : SdkHost
         Assert.True(MelravanSdkUtils.IsAccoutModuleAvailable());
 
         MelravanSdkUtils.AccountLogin(Answer);
+        Frames(1);
         LGUser visitor = (LGUser)answers[0][1];
         Assert.Equal(true, answers[0][0]);
         Assert.Same(visitor, MelravanSdkUtils.GetUser());
         Assert.True(MelravanSdkUtils.IsVisitor());
 
         MelravanSdkUtils.AccountBind(Answer);
+        Frames(1);
         Assert.Equal(new object[] { true, visitor }, answers[1]);
         Assert.False(MelravanSdkUtils.IsVisitor());
 
         MelravanSdkUtils.AccountSwitch(Answer);
+        Frames(1);
         Assert.Equal(true, answers[2][0]);
         Assert.NotEqual(visitor.userId, MelravanSdkUtils.GetUser().userId);
     }
 
     [Fact]
-    public void ABindWithNobodyLoggedInAnswersTheSdksError()
+    public void ABindWithNobodyLoggedInAnswersTheSdksErrorAndALoginFromThatCallbackIsAnswered()
     {
         sdk.Account_Login = true;
         Frames(3);
 
-        MelravanSdkUtils.AccountBind(Answer);
+        MelravanSdkUtils.AccountBind((ok, result) =>
+        {
+            Answer(ok, result);
+            MelravanSdkUtils.AccountLogin(Answer);
+        });
+        Frames(2);
 
         Assert.Equal(false, answers[0][0]);
         Assert.Equal(LightGameSDK.NotLoggedIn, ((LGSDKBaseResult)answers[0][1]).code);
-        Assert.Null(MelravanSdkUtils.GetUser());
+        Assert.Equal(new object[] { true, MelravanSdkUtils.GetUser() }, answers[1]);
     }
 
     [Fact]
-    public void RealNameVerifiesTheLoggedInUserAndChecksItsState()
+    public void RealNameVerifiesTheLoggedInUserAndChecksItsStateAndARetryFromItsCallbackIsAnswered()
     {
         sdk.Account_Login = sdk.Account_RealName = true;
         Frames(3);
-        MelravanSdkUtils.RealNameVerified(Answer);
-        Assert.Equal(false, answers[0][0]);
-
-        MelravanSdkUtils.AccountLogin(Answer);
+        MelravanSdkUtils.RealNameVerified((ok, result) =>
+        {
+            Answer(ok, result);
+            MelravanSdkUtils.AccountLogin(Answer);
+            MelravanSdkUtils.RealNameCheck(Answer);
+            MelravanSdkUtils.RealNameVerified(Answer);
+        });
         LightGameSDK.RealNameDialogAdult = true;
-        MelravanSdkUtils.RealNameCheck(Answer);
-        MelravanSdkUtils.RealNameVerified(Answer);
+        Frames(1);
         MelravanSdkUtils.RealNameCheck(Answer);
         LightGameSDK.RealNameDialogAdult = false;
 
-        Assert.Equal(new object[] { true, false, false }, answers[2]);
-        Assert.Equal(true, answers[3][0]);
+        Assert.Equal(false, answers[0][0]);
+        Assert.Equal(new object[] { true, false, false }, answers[1]);
+        Assert.Equal(new object[] { true, true }, answers[3]);
         Assert.Equal(new object[] { true, true, true }, answers[4]);
     }
 }

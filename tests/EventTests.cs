@@ -33,6 +33,10 @@ public class EventTests : SdkHost
                 Assert.Equal(method.Name.EndsWith("fullscreen") ? "fullscreen-group" : "reward-group", ritId.GetString());
             }
         }
+
+        LGLogManager.Sent.Clear();
+        MelravanSdkUtilsReporterCommon.melravan_game_show_end_fullscreen("关卡", "插屏", false, true);
+        Assert.Contains("\"result\":\"成功\"", LGLogManager.Sent[0].Value);
     }
 
     [Fact]

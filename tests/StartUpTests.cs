@@ -80,6 +80,7 @@ public class StartUpTests : SdkHost
         sdk.Account_Login = sdk.Account_RealName = sdk.Ads_Splash = sdk.Ads_RewardVideo = sdk.Ads_FullScreen = true;
         Frames(3);
         MelravanSdkUtils.AccountLogin((ok, user) => { });
+        Frames(1);
 
         UnityEngine.Object.Destroy(gameObject);
 

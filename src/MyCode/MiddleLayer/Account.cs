@@ -43,19 +43,21 @@ namespace Melravan.SDK {
         private void LoginSuccessCallback(LGUser user, LGApiLoginType apiLoginType)
         {
             Log("OnLoginSuc {0}", apiLoginType.ToString());
+            Action<bool, object> callback = this.callback;
+            OnClose();
             if (callback != null) {
                 lgUser = user;
                 callback(true,user);
             }
-            OnClose();
         }
         private void LoginFailCallback(LGSDKBaseResult baseResult, LGApiLoginType apiLoginType)
         {
             Log("OnLoginFail {0}", apiLoginType.ToString());
+            Action<bool, object> callback = this.callback;
+            OnClose();
             if (callback != null) {
                 callback(false, baseResult);
             }
-            OnClose();
         }
         private void OnClose() {
             callback = null;

@@ -34,34 +34,38 @@ namespace Melravan.SDK {
         private void RealNameVerifiedCallback(bool isRealNameValid, bool isAdult)
         {
             Log("OnRealNameVerified isAdult = {0}", isAdult);
-            if (verifiedCallback != null) {
-                verifiedCallback(true, isAdult);
-            }
+            Action<bool, object> callback = verifiedCallback;
             verifiedCallback = null;
+            if (callback != null) {
+                callback(true, isAdult);
+            }
         }
         private void RealNameVerifiedFailCallback(int code, string message)
         {
             Log("OnRealNameVerifiedFail {0} {1}", code, message);
-            if (verifiedCallback != null) {
-                verifiedCallback(false, message);
-            }
+            Action<bool, object> callback = verifiedCallback;
             verifiedCallback = null;
+            if (callback != null) {
+                callback(false, message);
+            }
         }
         private void RealNameCheckCallback(bool isRealNameValid, bool isAdult)
         {
             Log("OnRealNameCheck isRealNameValid = {0}, isAdult = {1}", isRealNameValid, isAdult);
-            if (checkCallback != null) {
-                checkCallback(true, isRealNameValid, isAdult);
-            }
+            Action<bool, object, object> callback = checkCallback;
             checkCallback = null;
+            if (callback != null) {
+                callback(true, isRealNameValid, isAdult);
+            }
         }
         private void RealNameCheckFailCallback(int code, string message)
         {
             Log("OnRealNameCheckFail {0} {1}", code, message);
-            if (checkCallback != null) {
-                checkCallback(false, code, message);
-            }
+            Action<bool, object, object> callback = checkCallback;
             checkCallback = null;
+            if (callback != null) {
+                callback(false, code, message);
+            }
         }
     }
 }
