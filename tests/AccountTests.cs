@@ -50,15 +50,18 @@ public class AccountTests : SdkHost
         sdk.Account_Login = true;
         Frames(3);
 
+        LGUser userAfterFailedBind = null;
         MelravanSdkUtils.AccountBind((ok, result) =>
         {
             Answer(ok, result);
+            userAfterFailedBind = MelravanSdkUtils.GetUser();
             MelravanSdkUtils.AccountLogin(Answer);
         });
         Frames(2);
 
         Assert.Equal(false, answers[0][0]);
         Assert.Equal(LightGameSDK.NotLoggedIn, ((LGSDKBaseResult)answers[0][1]).code);
+        Assert.Null(userAfterFailedBind);
         Assert.Equal(new object[] { true, MelravanSdkUtils.GetUser() }, answers[1]);
     }
 
