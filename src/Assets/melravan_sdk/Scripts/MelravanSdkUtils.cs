@@ -101,8 +101,7 @@ public class MelravanSdkUtils: MonoBehaviour
     protected void Log(string format, params object[] args)
     {
         if(!ShowLog) return;
-        string content = format;
-        Debug.LogFormat(string.Format("<color={0}>{1}</color>", "#FF33FF", content), args);
+        Debug.LogFormat(string.Format("<color={0}>{1}</color>", "#FF33FF", format), args);
     }
 
     public static event System.Action OnSdkInitFinished;
@@ -329,7 +328,7 @@ public class MelravanSdkUtils: MonoBehaviour
 
     private static T GetModule<T>(SDKModule type)
     {
-        return (T)(object)GetModule(type);
+        return (T)GetModule(type);
     }
 
     private static IMelravanSDKListener GetModule(SDKModule type)
